@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty marker class.
+/// </summary>
+public class AutoDoorOpenerAI : MonoBehaviour {
+}

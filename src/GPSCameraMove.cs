@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class GPSCameraMove : MonoBehaviour {
+  public Transform cam;
+
+  // Start is called before the first frame update
+  private void Start() { }
+
+// Update is called once per frame
+  private void Update() {
+    var vector3 = cam.eulerAngles;
+
+    // Keeps the current x, copies the current z into y, and sets z to the camera yaw plus 180, so
+    // the map view turns with the camera.
+    transform.eulerAngles = new Vector3(transform.eulerAngles.x, transform.eulerAngles.z, vector3.y + 180);
+  }
+}

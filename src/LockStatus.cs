@@ -1,0 +1,9 @@
+/// <summary>
+/// Unity saves fields of this type by number, so reordering members changes saved values.
+/// </summary>
+[System.Serializable]
+public enum LockStatus
+{
+    Locked,
+    Unlocked
+}
