@@ -33,7 +33,6 @@ namespace UnityEngine {
     public static void Clear() {
       foreach (var c in Object.components) Object.Destroy(c.gameObject);
       EndFrame();
-      MonoBehaviour.routines.Clear();
     }
 
     static List<MonoBehaviour> Running() {
