@@ -40,6 +40,13 @@ public class Door : Intractable {
 
   Rigidbody rb;
 
+  private void Awake() {
+    // A vertical move is measured from where a full move before it would start: the open position
+    // above a closed door, or the closed position below an open one.
+    var fullMove  = transform.rotation * Direction * MaxMovement;
+    startPosition = myOpenState == DoorOpenState.Close ? transform.position + fullMove : transform.position - fullMove;
+  }
+
 // Update is called once per frame
   private void Update() {
     if (test) {
@@ -171,7 +178,8 @@ public class Door : Intractable {
 
         break;
       case DoorMovementWay.Vertical:
-        startPosition = transform.position;
+        // Measured from the closed position, so a door reversed while closing stops fully open.
+        startPosition -= transform.rotation * Direction * MaxMovement;
         while (Vector3.Distance(startPosition, transform.position) < MaxMovement) {
           yield return null;
           // A reversal mid-move ends this loop without turning the collider back on; the new
@@ -214,9 +222,9 @@ public class Door : Intractable {
 
         break;
       case DoorMovementWay.Vertical:
-        startPosition = transform.position;
-        // The distance is measured from where closing began, so the door slides back by
-        // MaxMovement from its current position.
+        // The distance is measured from the open position, so a door reversed while opening stops
+        // where it was closed.
+        startPosition += transform.rotation * Direction * MaxMovement;
         while (Vector3.Distance(startPosition, transform.position) < MaxMovement) {
           yield return null;
           if (myOpenState != DoorOpenState.Closing) {
@@ -245,6 +253,8 @@ public class Door : Intractable {
     if (rb && rb.isKinematic) {
       print("TakeDamage");
       rb.isKinematic = false;
+      // The movement loop that Broken stops would have turned the collider back on.
+      GetComponent<BoxCollider>().enabled = true;
       // Example: damage 3 gives force 6000 with radius 100.
       rb.AddExplosionForce(damage.value * 2000, transform.position, 100);
       myOpenState = DoorOpenState.Broken;

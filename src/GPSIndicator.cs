@@ -36,12 +36,12 @@ public class GPSIndicator : MonoBehaviour {
       }
     }
 
-    // World positions go through ScreenToViewportPoint, then x is scaled by 1000 so that
-    // horizontal offsets dominate the difference vector.
-    newTargetPos = cam.ScreenToViewportPoint(con.Target.transform.position);
-    newTargetPos.x *= 1000;
-    NewPlayerPos = cam.ScreenToViewportPoint(con.Player.transform.position);
-    NewPlayerPos.x *= 1000;
+    // Both positions are projected to the screen and flattened onto it, so the arrow points from
+    // the player to the target as the camera sees them.
+    newTargetPos = cam.WorldToScreenPoint(con.Target.transform.position);
+    newTargetPos.z = 0;
+    NewPlayerPos = cam.WorldToScreenPoint(con.Player.transform.position);
+    NewPlayerPos.z = 0;
 
     difference           = newTargetPos                        - NewPlayerPos;
     DifferenceNormalized = difference.normalized;
@@ -49,9 +49,8 @@ public class GPSIndicator : MonoBehaviour {
     Debug.DrawLine(newTargetPos, NewPlayerPos, Color.white);
 
 
-    // The rotation axis is the normal of the plane holding difference and player position; if the
-    // two are parallel it normalizes to zero.
-    Up    = Vector3.Cross(difference, NewPlayerPos).normalized;
+    // The axis points out of the screen, so the angle grows counterclockwise from right.
+    Up    = Vector3.back;
     Angle = Vector3.SignedAngle(DifferenceNormalized, Vector3.right, Up);
 
     var eulerAngles = dircArrow.eulerAngles;

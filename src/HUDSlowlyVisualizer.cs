@@ -18,10 +18,11 @@ public class HUDSlowlyVisualizer : HUD {
   }
 
   /// <summary>
-  /// Stopping the coroutine here leaves Decreasing true, so later calls will not start a new drain.
+  /// Stopping the coroutine ends the drain, so the next update starts a new one.
   /// </summary>
   private void OnDisable() {
     StopAllCoroutines();
+    Decreasing = false;
   }
 
   public override void UpdateHud(HUDINFO hudInfo) {

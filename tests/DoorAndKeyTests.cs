@@ -34,22 +34,26 @@ public class DoorAndKeyTests : SceneTest {
     Frames(1);
   }
 
-  static T Item<T>(string name) where T : Intractable, new() {
-    var item = Make<T>(name);
+  static T Item<T>(string name, GameObject parent = null) where T : Intractable, new() {
+    var item = Make<T>(name, parent);
     item.IntractableItemName = name;
     item.gameObject.layer    = intractableLayer;
     item.gameObject.AddComponent<BoxCollider>();
     return item;
   }
 
+  // The door wakes with its level, after its inspector values are set, as Unity loads it.
   static Door MakeDoor(DoorMovementWay movementWay = DoorMovementWay.Horizontal) {
-    var door = Item<Door>("CellDoor");
+    var level = new GameObject("Level");
+    level.SetActive(false);
+    var door = Item<Door>("CellDoor", level);
     door.Key            = "CellDoorKey";
     door.myMovementWay  = movementWay;
     door.openStateAngle = new Vector3(0, 90, 0);
     door.Speed          = 45;
     door.Direction      = new Vector3(0, 1, 0);
     door.MaxMovement    = 1;
+    level.SetActive(true);
     return door;
   }
 
@@ -137,6 +141,26 @@ public class DoorAndKeyTests : SceneTest {
     player.IntractIWithntractable();
     Frames(4);
 
+    Assert.Equal(DoorOpenState.Open, door.myOpenState);
+    Assert.Equal(1, door.transform.position.y, 5);
+  }
+
+  [Fact]
+  public void VerticalDoorReversedMidwayStopsWhereItsFullMoveWouldEnd() {
+    var door = MakeDoor(DoorMovementWay.Vertical);
+    door.SwitchDoor();
+    Frames(2);
+    door.SwitchDoor();
+    Frames(4);
+    Assert.Equal(DoorOpenState.Close, door.myOpenState);
+    Assert.Equal(0, door.transform.position.y, 5);
+
+    door.SwitchDoor();
+    Frames(4);
+    door.SwitchDoor();
+    Frames(1);
+    door.SwitchDoor();
+    Frames(4);
     Assert.Equal(DoorOpenState.Open, door.myOpenState);
     Assert.Equal(1, door.transform.position.y, 5);
   }

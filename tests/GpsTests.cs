@@ -36,19 +36,18 @@ public class GpsTests : SceneTest {
     indicator.cam       = indicator.gameObject.AddComponent<Camera>();
     indicator.image     = indicator.gameObject.AddComponent<Image>();
     indicator.dircArrow = (RectTransform) new GameObject("Arrow", typeof(RectTransform)).transform;
-    controller.Player.transform.position = new Vector3(0, 1080, 0);
+    controller.Player.transform.position = new Vector3(0, 0, 10);
 
     Frames(1);
     Assert.False(indicator.image.enabled);
 
-    Make<GPSPoint>("Enemy").transform.position = new Vector3(1.92f, 2160, 1);
+    Make<GPSPoint>("Enemy").transform.position = new Vector3(-3, 4, 10);
     Frames(1);
 
-    // On a 1920x1080 camera the player is at (0, 1, 0) and the target at (1, 2, 1) once x is
-    // scaled by 1000: the difference (1, 1, 1) is acos(1 / sqrt 3) = 54.7356 degrees from right,
-    // turning against the axis difference x player, so the arrow's z is 360 - 54.7356.
+    // Seen by a camera at the origin, the target is up and to the left of the player, at
+    // atan2(4, -3) = 126.8699 degrees from right.
     Assert.True(indicator.image.enabled);
-    Assert.Equal(305.2644f, indicator.dircArrow.eulerAngles.z, 3);
+    Assert.Equal(126.8699f, indicator.dircArrow.eulerAngles.z, 3);
   }
 
   [Fact]
@@ -56,13 +55,13 @@ public class GpsTests : SceneTest {
     var map = Make<GPSCameraMove>("Map");
     map.cam = new GameObject("Camera").transform;
     map.cam.eulerAngles = new Vector3(10, 30, 0);
-    map.transform.eulerAngles = new Vector3(20, 0, 40);
+    map.transform.eulerAngles = new Vector3(20, 15, 40);
 
     Frames(1);
 
     var angles = map.transform.eulerAngles;
     Assert.Equal(20, angles.x, 3);
-    Assert.Equal(40, angles.y, 3);
+    Assert.Equal(0, angles.y, 3);
     Assert.Equal(210, angles.z, 3);
   }
 }

@@ -64,8 +64,9 @@ namespace UnityEngine {
       components.OfType<Camera>().FirstOrDefault(c => c.enabled && c.gameObject.activeInHierarchy &&
                                                       c.gameObject.tag == "MainCamera");
 
-    public Vector3 ScreenToViewportPoint(Vector3 position) {
-      return new Vector3(position.x / pixelWidth, position.y / pixelHeight, position.z);
+    public Vector3 WorldToScreenPoint(Vector3 position) {
+      var viewport = WorldToViewportPoint(position);
+      return new Vector3(viewport.x * pixelWidth, viewport.y * pixelHeight, viewport.z);
     }
 
     // Perspective projection; z is the distance in front of the camera.

@@ -27,6 +27,7 @@ namespace UnityEngine {
 
     public static Vector3 zero  => new Vector3(0, 0, 0);
     public static Vector3 right => new Vector3(1, 0, 0);
+    public static Vector3 back  => new Vector3(0, 0, -1);
 
     public float magnitude => MathF.Sqrt(Dot(this, this));
 
