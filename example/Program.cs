@@ -46,18 +46,18 @@ EngineLoop.RunFrame(0.1f);
 Show($"Level {level} starts");
 EngineLoop.Trigger("OnTriggerEnter", reach, doorCollider);
 Show("The door is in reach");
-player.IntractIWithntractable();
+player.IntractWithIntractable();
 Settle();
 Show("The door button is pressed");
 EngineLoop.Trigger("OnTriggerExit", reach, doorCollider);
 EngineLoop.Trigger("OnTriggerEnter", reach, keyCollider);
 Show("The key is in reach");
-player.IntractIWithntractable();
+player.IntractWithIntractable();
 EngineLoop.Trigger("OnTriggerExit", reach, keyCollider);
 Show("The pick button is pressed");
 EngineLoop.Trigger("OnTriggerEnter", reach, doorCollider);
 while (door.myOpenState != DoorOpenState.Open) {
-  player.IntractIWithntractable();
+  player.IntractWithIntractable();
   Settle();
 }
 Show("The door is used");

@@ -68,7 +68,7 @@ public class IntractablesManager : MonoBehaviour {
   /// <summary>
   ///   call intractwithit function from intractible object
   /// </summary>
-  public void IntractIWithntractable() {
+  public void IntractWithIntractable() {
     if (CurrentIntractable) {
       // The current item must carry an Intractable component, or this throws.
       CurrentIntractable.GetComponent<Intractable>().IntractWithIt(gameObject, CurrentIntractable);

@@ -99,7 +99,7 @@ public class DoorAndKeyTests : SceneTest {
     foreach (Intractable item in new Intractable[] { Item<Key>("CellDoorKey"), Item<Book>("Diary"), Item<Key>("CellDoorKey") }) {
       soundManager.audioSource.clip = null;
       Meet(item);
-      player.IntractIWithntractable();
+      player.IntractWithIntractable();
       Assert.False(item.gameObject.activeSelf);
       Assert.Same(pickClip, soundManager.audioSource.clip);
     }
@@ -114,7 +114,7 @@ public class DoorAndKeyTests : SceneTest {
     player.AddKey("CellDoorKey");
     Meet(door);
 
-    player.IntractIWithntractable();
+    player.IntractWithIntractable();
     Assert.Equal(DoorLockState.Unlocked, door.myLockedState);
     Assert.Same(doorClip, soundManager.audioSource.clip);
     Frames(19);
@@ -125,7 +125,7 @@ public class DoorAndKeyTests : SceneTest {
     Assert.Equal(DoorOpenState.Open, door.myOpenState);
     Assert.True(door.GetComponent<BoxCollider>().enabled);
 
-    player.IntractIWithntractable();
+    player.IntractWithIntractable();
     Frames(20);
     Assert.Equal(DoorOpenState.Close, door.myOpenState);
     Assert.Equal(DoorLockState.Locked, door.myLockedState);
@@ -138,7 +138,7 @@ public class DoorAndKeyTests : SceneTest {
     player.AddKey("MasterKey");
     Meet(door);
 
-    player.IntractIWithntractable();
+    player.IntractWithIntractable();
     Frames(4);
 
     Assert.Equal(DoorOpenState.Open, door.myOpenState);
@@ -171,7 +171,7 @@ public class DoorAndKeyTests : SceneTest {
     player.AddKey("OtherKey");
     Meet(door);
 
-    player.IntractIWithntractable();
+    player.IntractWithIntractable();
     Frames(1);
 
     Assert.Equal("Door Is Locked", writer.text.text);
