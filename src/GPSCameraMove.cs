@@ -8,10 +8,8 @@ public class GPSCameraMove : MonoBehaviour {
 
 // Update is called once per frame
   private void Update() {
-    var vector3 = cam.eulerAngles;
-
     // Keeps the current x, zeroes y, and sets z to the camera yaw plus 180, so the map view turns
     // with the camera about its own z alone.
-    transform.eulerAngles = new Vector3(transform.eulerAngles.x, 0, vector3.y + 180);
+    transform.eulerAngles = new Vector3(transform.eulerAngles.x, 0, cam.eulerAngles.y + 180);
   }
 }

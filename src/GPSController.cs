@@ -54,12 +54,6 @@ public class GPSController : MonoBehaviour {
     if (currentlyActivePoints.Count == 0) return null;
 
     // Returns the first enabled point, or null if all of them are disabled.
-    var point = currentlyActivePoints.Find(obj => {
-      var wantedState = true;
-      return obj.enabled == wantedState;
-    });
-
-
-    return point;
+    return currentlyActivePoints.Find(obj => obj.enabled);
   }
 }

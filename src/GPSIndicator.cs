@@ -53,8 +53,6 @@ public class GPSIndicator : MonoBehaviour {
     Up    = Vector3.back;
     Angle = Vector3.SignedAngle(DifferenceNormalized, Vector3.right, Up);
 
-    var eulerAngles = dircArrow.eulerAngles;
-
     // Only z is set, so the arrow turns in the canvas plane.
     dircArrow.eulerAngles = new Vector3(0, 0, Angle);
   }
